@@ -51,6 +51,8 @@ public class TaskInput : MonoBehaviour
 
     public void Task(){
         // arr - 2 is 1, so this covers only stations 0 and 1; station 2 is RadioTask.
+        // repairing holds if any station is being repaired.
+        repairing = false;
         for(int i = arr - 2; i >= 0; i--)
             {
 
@@ -66,9 +68,6 @@ public class TaskInput : MonoBehaviour
                 }
                 else
                 {
-                    // Each station sets repairing in turn, so station 0, run last, decides the
-                    // final value.
-                    repairing = false;
                     RepairAnimsRenderer[i].enabled = false;
 
                 }
