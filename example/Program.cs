@@ -97,8 +97,6 @@ public static class Program
 
         Puzzle puzzle = wirePuzzle.AddComponent<Puzzle>();
         puzzle.rotateSpeed = 5f;
-        // Wire 1's check passes at once where its start is nearer zero than its target, so it
-        // starts turned half way round.
         puzzle.desiredRotation = new float[] { 90f, 270f };
         puzzle.compareRotation = new Quaternion[2];
         puzzle.rotateValue = new Quaternion[2];
@@ -119,7 +117,6 @@ public static class Program
             Mesh(puzzle.LshapeWire[i], "Wire" + i);
             puzzle.LshapeWire[i].AddComponent<RotateWire>();
         }
-        puzzle.LshapeWire[1].transform.rotation = Quaternion.AngleAxis(180f, Vector3.forward);
         puzzle.rotateWireColor = new Renderer[2];
         puzzle.rotateWire = new RotateWire[2];
         puzzle.myColor = Color.green;

@@ -59,6 +59,10 @@ public class PlayerOxygen : MonoBehaviour
         }
 
         currentOxygen += (damage * Time.deltaTime);
+        if(currentOxygen > maxOxygen)
+        {
+            currentOxygen = maxOxygen;
+        }
         oxygenBar.SetOxygen(currentOxygen);
     }
 }

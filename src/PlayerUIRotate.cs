@@ -29,7 +29,7 @@ public class PlayerUIRotate : MonoBehaviour
         if (timerRotate <= 0)
         {
             playerRb.AddRelativeForce(player.transform.forward * movementSpeed, ForceMode.Impulse);
-            enemyRb.AddRelativeForce(player.transform.forward * movementSpeed, ForceMode.Impulse);
+            enemyRb.AddRelativeForce(enemy.transform.forward * movementSpeed, ForceMode.Impulse);
             // Push again after 5 seconds; timerRotate starts from its inspector value.
             timerRotate = 5f;
         }

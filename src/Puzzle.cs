@@ -103,7 +103,7 @@ public class Puzzle : MonoBehaviour
     
     void RotateCalculation(){
         // Compares only the z component of the quaternions, each wire with its own tolerance.
-        if(puzzleDone[0] == false && rotateWire[0].done == false && Mathf.Abs(compareRotation[0].z) - Mathf.Abs(LshapeWire[0].transform.rotation.z) < 0.00001f){
+        if(puzzleDone[0] == false && rotateWire[0].done == false && Mathf.Abs(Mathf.Abs(compareRotation[0].z) - Mathf.Abs(LshapeWire[0].transform.rotation.z)) < 0.00001f){
             wireDone += 1;
             WireColor(2);
             puzzleDone[0] = true;
@@ -115,7 +115,7 @@ public class Puzzle : MonoBehaviour
             
         }
 
-        if(puzzleDone[1] == false && rotateWire[1].done == false && Mathf.Abs(LshapeWire[1].transform.rotation.z) - Mathf.Abs(compareRotation[1].z) < 0.001f){
+        if(puzzleDone[1] == false && rotateWire[1].done == false && Mathf.Abs(Mathf.Abs(LshapeWire[1].transform.rotation.z) - Mathf.Abs(compareRotation[1].z)) < 0.001f){
             wireDone += 1;
             WireColor(3);
             puzzleDone[1] = true;

@@ -44,7 +44,7 @@ public class Puzzle2 : MonoBehaviour
     {
         
         
-        // Input is ignored while the pattern is showing so a pick cannot clash with the flash.
+        // Input is ignored while a pattern or a result flashes so a pick cannot clash with it.
         if (done == false && changingColor == false && Time.timeScale == 1f)
         {
             CheckPlayerInput();
@@ -172,8 +172,8 @@ public class Puzzle2 : MonoBehaviour
             Debug.Log("1");
             if (CheckPanelChosen())
             {
-                // The selection stays chosen until the coroutine's colour calls clear it, and the
-                // guard does not stop it meanwhile.
+                // The selection stays chosen until the coroutine's colour calls clear it, and
+                // changingColor stops input meanwhile.
                 StartCoroutine(correctPanel());
             }
             else
@@ -202,6 +202,7 @@ public class Puzzle2 : MonoBehaviour
 
     IEnumerator wrongPanel()
     {
+        changingColor = true;
         LoopAllColorToRed();
         yield return new WaitForSeconds(0.2f);
         LoopAllColorToWhite();
@@ -211,12 +212,14 @@ public class Puzzle2 : MonoBehaviour
         LoopAllColorToWhite();
 
 
-        // A wrong answer restarts the current panelLevel at the fixed panel 4 round.
+        // A wrong answer restarts at the first round, the fixed panel 4.
+        panelLevel = 0;
         StartCoroutine(lvl1());
     }
 
     IEnumerator correctPanel()
     {
+        changingColor = true;
         panelLevel++;
         LoopAllColorToGreen();
         yield return new WaitForSeconds(0.2f);
@@ -262,9 +265,12 @@ public class Puzzle2 : MonoBehaviour
 
     void GetRandomNos()
     {
-        // New array of zeros, so CheckSameNo treats 0 as already taken and it never appears in
-        // random rounds.
+        // Filled with -1 first, so CheckSameNo treats no panel as already taken.
         arr = new int[panelLevel + 1];
+        for (int i = 0; i < arr.Length; i++)
+        {
+            arr[i] = -1;
+        }
         for (int i = 0; i < arr.Length; i++)
         {
             arr[i] = NewRandomNo();
@@ -310,9 +316,8 @@ public class Puzzle2 : MonoBehaviour
 
     int GenerateNo()
     {
-        // Integer Range excludes the upper bound, so this gives 0 to 7 and panel 8 is never
-        // picked.
-        return UnityEngine.Random.Range(0, 8);
+        // Integer Range excludes the upper bound, so this gives 0 to 8.
+        return UnityEngine.Random.Range(0, 9);
     }
 
     void ColorToGreen(int i)

@@ -20,8 +20,7 @@ public class ScoreCounter : MonoBehaviour
         timeScore = 1000;
         highScore = PlayerPrefs.GetFloat("highScore", 0);
 
-        // This only clears the stored value; highScore read above keeps the old number this
-        // session.
+        // Clears both the stored value and the one read above.
         if(ResetHighscor){
             ResetHighscore();
         }
@@ -75,6 +74,7 @@ public class ScoreCounter : MonoBehaviour
     public void  ResetHighscore()
     {
         PlayerPrefs.SetFloat("highScore", 0);
+        highScore = 0;
 
     }
 

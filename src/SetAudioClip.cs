@@ -18,9 +18,8 @@ public class SetAudioClip : MonoBehaviour
     public void SetClip(int n){
         switch(n){
             case 1:
-                // The idle clip is set without Play, so it starts only if the source is playing or
-                // plays on awake.
                 audioSource.clip = idle;
+                audioSource.Play();
                 break;
             case 2:
                 audioSource.clip = bossEncounter;

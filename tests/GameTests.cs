@@ -229,7 +229,12 @@ public class GameTests
     public void J6_J8_TurningBothWiresUnlocksDoor1()
     {
         Program.BuildGameScene();
-        Play("wait 0.1", "enter Station0", "hold Space 5.1", "exit Station0", "enter Wire0", "press Space", "wait 0.1");
+        // Wire 0 starts with a larger z than its target's, wire 1 with a smaller one: neither is
+        // done untouched.
+        Get<Transform>("Wire0").rotation = Quaternion.AngleAxis(180f, Vector3.forward);
+        Play("wait 0.1", "enter Station0", "hold Space 5.1", "exit Station0", "wait 0.1");
+        Assert.False(Get<RotateWire>("Wire0").done || Get<RotateWire>("Wire1").done);
+        Play("enter Wire0", "press Space", "wait 0.1");
         Assert.False(Get<RotateWire>("Wire0").done);
         Play("wait 3", "exit Wire0");
         Assert.True(Get<RotateWire>("Wire0").done);
@@ -256,9 +261,13 @@ public class GameTests
         Play("wait 3");
         for (int round = 1; round <= 5; round++)
         {
-            Assert.Equal(round, puzzle.arr.Distinct().Count(p => p != 0 && p != 8));
+            Assert.Equal(round, puzzle.arr.Distinct().Count());
             Play("wait 2.1");
+            int other = Enumerable.Range(0, 9).Except(puzzle.arr).First();
             Pick(puzzle.arr);
+            // A pick during the result's flash is ignored.
+            Assert.DoesNotContain("Cannot do", Play("enter Panel" + other, "press Space", "exit Panel" + other));
+            Assert.False(puzzle.panelChosen[other]);
             Play("wait 1.3");
         }
         Assert.True(puzzle.done);
@@ -286,7 +295,7 @@ public class GameTests
         Pick(wrong[1]);
         Assert.Equal(Color.red, puzzle.panelColor[wrong[0]].material.color);
         Play("wait 1.3");
-        Assert.Equal(4, puzzle.arr[0]);
+        Assert.Equal(new[] { 4 }, puzzle.arr);
         Assert.Equal(Color.yellow, Get<Renderer>("Panel4").material.color);
     }
 
