@@ -18,7 +18,6 @@ public class PlayerHealth : MonoBehaviour
     public Material material;
     public Material material1;
     
-    GameObject none;
     public Rigidbody gun;
     bool dead;
     
@@ -28,8 +27,6 @@ public class PlayerHealth : MonoBehaviour
     {
         currentHealth = maxHealth;
         healthBar.SetMaxHealth(maxHealth);
-        // LeanTween needs a GameObject to tie the tween to; this object is used.
-        none = gameObject;
         // Start the dissolve material at -1 so it shows fully solid until death swaps it in.
         material1.SetFloat("Dissolver", -1f);
     }
@@ -73,7 +70,7 @@ public class PlayerHealth : MonoBehaviour
         rendering.material = material1;
 
         // Tween -1 to 1 over 3 seconds, matching the 0.5 + 2.5 second waits before the lose menu.
-        LeanTween.value(none, -1f, 1f, 3f).setOnUpdate((float val) => {
+        LeanTween.value(gameObject, -1f, 1f, 3f).setOnUpdate((float val) => {
             currentDissolveValue = val;
             rendering.material.SetFloat("Dissolver", currentDissolveValue);
         });
