@@ -32,7 +32,7 @@ public class ProgressBar : MonoBehaviour
         float maximumOffset = maximum - minimum;
         // E.g. minimum 0, maximum 200, current 50 gives 0.25; equal minimum and maximum divides by
         // zero.
-        float fillAmount = (float)currentOffset / maximumOffset;
+        float fillAmount = currentOffset / maximumOffset;
         mask.fillAmount = fillAmount;
 
         fill.color = color;
