@@ -11,16 +11,16 @@ public class ProgBar : MonoBehaviour
     public bool progBarFull;
 
 
-    public void SetMaxProgBar(int ProgBar)
+    public void SetMaxProgBar(int maxProgBar)
     {
-        slider.maxValue = ProgBar;
-        slider.value = ProgBar;
+        slider.maxValue = maxProgBar;
+        slider.value = maxProgBar;
     }
 
-    public void SetProgBar(float ProgBar)
+    public void SetProgBar(float speed)
     {
         // Rate per second, e.g. speed 20 takes 5 seconds to reach 100.
-        currentProgBar += ProgBar * Time.deltaTime;
+        currentProgBar += speed * Time.deltaTime;
         slider.value = currentProgBar;
 
         if(currentProgBar >= 100)
