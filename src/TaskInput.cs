@@ -8,12 +8,12 @@ public class TaskInput : MonoBehaviour
 {
     public GameObject[] taskControllerArray;
     /// <summary>
-    /// Field initializers run before arr could change, so these arrays use the value 3.
+    /// Field initializers run before taskCount could change, so these arrays use the value 3.
     /// </summary>
-    public TaskController[] taskControllerScript = new TaskController[arr];
-    public ProgBar[] taskBarSlider = new ProgBar[arr];
+    public TaskController[] taskControllerScript = new TaskController[taskCount];
+    public ProgBar[] taskBarSlider = new ProgBar[taskCount];
     public GameObject[] RepairAnims;
-    public MeshRenderer[] RepairAnimsRenderer = new MeshRenderer[3];
+    public MeshRenderer[] RepairAnimsRenderer = new MeshRenderer[taskCount];
     public GameObject[] puzzle = new GameObject[2];
     public ScoreCounter scoreCounter;
     public EndGameMenu endGameMenu;
@@ -23,12 +23,12 @@ public class TaskInput : MonoBehaviour
     public bool tasksDone;
     public bool allTasksDone;
     public TaskPointer taskPointer;
-    public static int arr = 3;
+    public static int taskCount = 3;
 
 
     void Start()
     {
-        for(int i = 0; i < 3; i++)
+        for(int i = 0; i < taskCount; i++)
         {
         taskControllerScript[i] = taskControllerArray[i].GetComponent<TaskController>();
             RepairAnimsRenderer[i] = RepairAnims[i].GetComponent<MeshRenderer>();
@@ -50,10 +50,10 @@ public class TaskInput : MonoBehaviour
     }
 
     public void Task(){
-        // arr - 2 is 1, so this covers only stations 0 and 1; station 2 is RadioTask.
+        // taskCount - 2 is 1, so this covers only stations 0 and 1; station 2 is RadioTask.
         // repairing holds if any station is being repaired.
         repairing = false;
-        for(int i = arr - 2; i >= 0; i--)
+        for(int i = taskCount - 2; i >= 0; i--)
             {
 
              if (Input.GetKey(KeyCode.Space))
@@ -113,18 +113,18 @@ public class TaskInput : MonoBehaviour
     }
 
     public void CheckTaskCompletion(){
-        int i = 0;
-        for(int n = arr-2; n >= 0; n-- )
+        int barsFull = 0;
+        for(int n = taskCount-2; n >= 0; n-- )
             {
             if (taskBarSlider[n].progBarFull == true)
             {
-                i += 1;
+                barsFull += 1;
             }
         }
 
         // The count gives the stage, not which station finished; the activeSelf checks make each
         // branch run once.
-        switch(i){
+        switch(barsFull){
             case 1:
                 if(puzzle[0].activeSelf == false){
                     puzzle[0].SetActive(true);
