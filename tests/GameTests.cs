@@ -10,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs, played through the example's scenes with typed commands as a user plays them.
+/// The game, played through the example's scenes with typed commands as a user plays it.
 /// </summary>
 public class GameTests
 {
@@ -63,7 +63,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J1_RepairingStationsOpensThePuzzlesInTurn()
+    public void RepairingStationsOpensThePuzzlesInTurn()
     {
         Program.BuildGameScene();
         Play("wait 0.1");
@@ -108,7 +108,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J2_J9_J12_TheFullRadioWinsWithScoreBonusHighScoreAndMusic()
+    public void TheFullRadioWinsWithScoreBonusHighScoreAndMusic()
     {
         PlayerPrefs.SetFloat("highScore", 0f);
         Program.BuildGameScene();
@@ -151,7 +151,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J3_OxygenDrainsThenCostsHealthThenRefillsFromZero()
+    public void OxygenDrainsThenCostsHealthThenRefillsFromZero()
     {
         Program.BuildGameScene();
         Play("wait 0.1", "wait 10");
@@ -175,7 +175,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J4_J12_DeathDissolvesPullsTheCameraBackAndLoses()
+    public void DeathDissolvesPullsTheCameraBackAndLoses()
     {
         Program.BuildGameScene();
         string output = Play("wait 0.1", "hit", "hit", "hit", "hit", "hit", "hit");
@@ -205,7 +205,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J5_HoldingFire1ShootsEveryFireRateSeconds()
+    public void HoldingFire1ShootsEveryFireRateSeconds()
     {
         Program.BuildGameScene();
         Play("wait 0.1", "hold Fire1 1.2");
@@ -226,7 +226,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J6_J8_TurningBothWiresUnlocksDoor1()
+    public void TurningBothWiresUnlocksDoor1()
     {
         Program.BuildGameScene();
         // Wire 0 starts with a larger z than its target's, wire 1 with a smaller one: neither is
@@ -250,7 +250,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J7_FiveMemoryRoundsUnlockDoor2()
+    public void FiveMemoryRoundsUnlockDoor2()
     {
         Program.BuildGameScene();
         Play("wait 0.1");
@@ -311,7 +311,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J10_UpgradesBuyFasterRepairsAndStrongerBulletsOnce()
+    public void UpgradesBuyFasterRepairsAndStrongerBulletsOnce()
     {
         Program.BuildGameScene();
         Play("wait 0.5");
@@ -354,7 +354,7 @@ public class GameTests
     [InlineData(0f, 0f, "1")]
     [InlineData(-15f, 0f, "2")]
     [InlineData(-15f, 25f, "3")]
-    public void J11_TheRoomFollowsThePlayersPosition(float x, float z, string room)
+    public void TheRoomFollowsThePlayersPosition(float x, float z, string room)
     {
         Program.BuildGameScene();
         Get<Transform>("Player").position = new Vector3(x, 0f, z);
@@ -363,7 +363,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J13_TheMenuDisplayTurnsAndPushesEveryFiveSeconds()
+    public void TheMenuDisplayTurnsAndPushesEveryFiveSeconds()
     {
         Program.BuildMenuScene();
         Time.timeScale = 0.5f;
@@ -379,7 +379,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J14_ADifficultyChoiceIsSaved()
+    public void ADifficultyChoiceIsSaved()
     {
         Program.BuildMenuScene();
         Play("wait 0.1", "set Difficulty 2");
@@ -387,7 +387,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J15_VolumeSlidersSetTheMixerAndComeBackStored()
+    public void VolumeSlidersSetTheMixerAndComeBackStored()
     {
         Program.BuildMenuScene();
         Play("wait 0.1", "set MusicSlider 0.5", "set SoundSlider 0.1");
@@ -402,7 +402,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J16_TheImageBarFillsFromCurrent()
+    public void TheImageBarFillsFromCurrent()
     {
         Program.BuildGameScene();
         Play("click ImageBar.GetCurrentFill");
